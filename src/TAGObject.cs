@@ -97,9 +97,9 @@ namespace TAGEditor {
 			byte[] byteBuffer = new byte[MAX_STR_LEN];
 
 			stream.Read(byteBuffer, 0, MAX_STR_LEN);
-			// Assigned to the field directly, so the length check is skipped and a full 8-byte
-			// name keeps its trailing zero bytes.
-			type = Encoding.ASCII.GetString(byteBuffer);
+			// Assigned to the field directly, so the length check is skipped; the zero bytes that
+			// pad a shorter name end it, and writing pads it back.
+			type = Encoding.ASCII.GetString(byteBuffer).TrimEnd('\0');
 
 			// Field order is fixed: 8-byte type, position, rotation, scale, then 4 extra bytes,
 			// totalling OBJECT_SIZE.
@@ -140,7 +140,7 @@ namespace TAGEditor {
 			// copies.
 			TAGObject other = (TAGObject) MemberwiseClone();
 			// Going through the setter, this throws when a type read from a file fills all 8
-			// bytes.
+			// bytes with characters.
 			other.Type = (String) Type.Clone();
 			other.ExtraParam = (byte[]) ExtraParam.Clone();
 			return other;
