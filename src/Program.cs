@@ -11,8 +11,8 @@ namespace TAGEditor {
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 
-			// Supplies WiiHexEdit from an embedded resource when it is not found on disk; every
-			// failed resolution gets that same assembly.
+			// Supplies WiiHexEdit from an embedded resource when it is not found on disk, loaded
+			// once.
 			AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomain_AssemblyResolve);
 
 			MainForm mainForm;
@@ -34,12 +34,20 @@ namespace TAGEditor {
 		}
 
 
+		private static Assembly wiiHexEdit;
+
 		private static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args) {
+			if (new AssemblyName(args.Name).Name != "WiiHexEdit") {
+				return null;
+			}
+			if (wiiHexEdit != null) {
+				return wiiHexEdit;
+			}
 			using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("TAGEditor.WiiHexEdit.dll")) {
 				Byte[] assemblyData = new Byte[stream.Length];
 				// A single Read call is assumed to fill the whole buffer.
 				stream.Read(assemblyData, 0, assemblyData.Length);
-				return Assembly.Load(assemblyData);
+				return wiiHexEdit = Assembly.Load(assemblyData);
 			}
 		}
 	}

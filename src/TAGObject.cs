@@ -139,9 +139,9 @@ namespace TAGEditor {
 			// rotation and scale with the original; only the type and extra bytes get their own
 			// copies.
 			TAGObject other = (TAGObject) MemberwiseClone();
-			// Going through the setter, this throws when a type read from a file fills all 8
-			// bytes with characters.
-			other.Type = (String) Type.Clone();
+			// Assigned to the field directly, like the stream constructor, so a type read from a
+			// file that fills all 8 bytes with characters is copied too.
+			other.type = (String) type.Clone();
 			other.ExtraParam = (byte[]) ExtraParam.Clone();
 			return other;
 		}

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using TAGEditor;
@@ -32,6 +33,10 @@ namespace TAGEditor.Tests {
 			Assert.Equal(new Vector3D(0, 90, 0), obj.Rotation);
 			Assert.Equal(new byte[] { 1, 2, 3, 4 }, obj.ExtraParam);
 			Assert.Equal("ABC", ((TAGObject) obj.Clone()).Type);
+			byte[] fullType = (byte[]) OneObjectFile.Clone();
+			Encoding.ASCII.GetBytes("ABCDEFGH").CopyTo(fullType, 8);
+			TAGObject full = new TAGFormat(new MemoryStream(fullType)).Objects[0];
+			Assert.Equal("ABCDEFGH", ((TAGObject) full.Clone()).Type);
 
 			MemoryStream written = new MemoryStream();
 			tag.Read(written);
