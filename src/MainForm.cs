@@ -62,7 +62,7 @@ namespace TAGEditor {
 			try {
 				if (saveFileDialog.ShowDialog() == DialogResult.OK) {
 					using (FileStream outStream = File.Create(saveFileDialog.FileName)) {
-						tag.Read(outStream);
+						tag.Write(outStream);
 					}
 				}
 			} catch (Exception ex) {

@@ -77,7 +77,7 @@ namespace TAGEditor {
 		/// Writes the data of the TAG format to a given stream.
 		/// </summary>
 		/// <param name="stream">The stream to write data to.</param>
-		public void Read(Stream stream) {
+		public void Write(Stream stream) {
 			// The magic of the file.
 			stream.Write(FileMagic, 0, 4);
 
@@ -86,9 +86,7 @@ namespace TAGEditor {
 
 			// The contents of each object in this file.
 			foreach (TAGObject obj in Objects) {
-				// Despite the name, Read writes the object; this method also writes the whole
-				// file.
-				obj.Read(stream);
+				obj.Write(stream);
 			}
 
 			// Write padding required to align the file to 32.

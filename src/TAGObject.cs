@@ -114,7 +114,7 @@ namespace TAGEditor {
 		/// Writes the data of the TAG object to a given stream.
 		/// </summary>
 		/// <param name="stream">The stream to write data to.</param>
-		public void Read(Stream stream) {
+		public void Write(Stream stream) {
 			// Name of this object.
 			byte[] byteBuf = new byte[MAX_STR_LEN];
 			// The buffer starts zeroed, so shorter names are zero-padded to 8 bytes; a non-ASCII
@@ -122,9 +122,9 @@ namespace TAGEditor {
 			Encoding.ASCII.GetBytes(Type).CopyTo(byteBuf, 0);
 			stream.Write(byteBuf, 0, MAX_STR_LEN);
 
-			Position.Read(stream);
-			Rotation.Read(stream);
-			Scale.Read(stream);
+			Position.Write(stream);
+			Rotation.Write(stream);
+			Scale.Write(stream);
 
 			// Object specific parameters.
 			stream.Write(extraParam, 0, 4);

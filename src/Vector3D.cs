@@ -28,7 +28,7 @@ namespace TAGEditor
             Z = z;
         }
 
-        public void Read(Stream stream)
+        public void Write(Stream stream)
         {
             stream.Write(ParameterConverter.GetBytes(X), 0, 4);
             stream.Write(ParameterConverter.GetBytes(Y), 0, 4);

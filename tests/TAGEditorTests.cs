@@ -39,7 +39,7 @@ namespace TAGEditor.Tests {
 			Assert.Equal("ABCDEFGH", ((TAGObject) full.Clone()).Type);
 
 			MemoryStream written = new MemoryStream();
-			tag.Read(written);
+			tag.Write(written);
 			Assert.Equal(OneObjectFile, written.ToArray());
 		}
 
