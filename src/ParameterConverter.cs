@@ -6,7 +6,7 @@ namespace TAGEditor
 {
     public static class ParameterConverter
     {
-        private static byte[] ToBigEndian(byte[] buffer, int index, int size)
+        private static byte[] FromBigEndian(byte[] buffer, int index, int size)
         {
             // Reverses only the requested bytes, so big-endian 3F 80 00 00 becomes 00 00 80 3F,
             // which a little-endian BitConverter reads as 1.0f. If fewer than size bytes remain,
@@ -20,7 +20,7 @@ namespace TAGEditor
                 return BitConverter.ToSingle(buffer, index);
             // If the system is little endian we need to convert from big endian.
             else
-                return BitConverter.ToSingle(ToBigEndian(buffer, index, 4), 0);
+                return BitConverter.ToSingle(FromBigEndian(buffer, index, 4), 0);
         }
 
 
@@ -30,7 +30,7 @@ namespace TAGEditor
                 return BitConverter.ToUInt16(buffer, index);
             // If the system is little endian we need to convert from big endian.
             else
-                return BitConverter.ToUInt16(ToBigEndian(buffer, index, 2), 0);
+                return BitConverter.ToUInt16(FromBigEndian(buffer, index, 2), 0);
         }
 
         public static uint GetUInt(byte[] buffer, int index)
@@ -39,7 +39,7 @@ namespace TAGEditor
                 return BitConverter.ToUInt32(buffer, index);
             // If the system is little endian we need to convert from big endian.
             else
-                return BitConverter.ToUInt32(ToBigEndian(buffer, index, 4), 0);
+                return BitConverter.ToUInt32(FromBigEndian(buffer, index, 4), 0);
         }
 
         /// <summary>
