@@ -63,7 +63,7 @@ namespace TAGEditor {
 			// Each object is 0x30 bytes after the 8-byte header; e.g. 3 objects need 3*0x30+8 =
 			// 152 bytes. The check uses total stream length, not bytes remaining after the start
 			// position.
-			if((long) objects * 0x30 + 8 > stream.Length) {
+			if((long) objects * TAGObject.OBJECT_SIZE + 8 > stream.Length) {
 				throw new Exception("The file's header is invalid.");
 			}
 
