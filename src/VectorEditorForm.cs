@@ -30,12 +30,9 @@ namespace TAGEditor {
 		}
 
 		public Vector3D GetVector() {
-			float x = spc00.SingleValue;
-			float y = spc01.SingleValue;
-			float z = spc02.SingleValue;
 			// Always returns a new instance, so editing never changes a vector a caller passed to
 			// SetVector.
-			return new Vector3D(x, y, z);
+			return new Vector3D(spc00.SingleValue, spc01.SingleValue, spc02.SingleValue);
 		}
 
 		public VectorEditorForm() {
