@@ -18,7 +18,7 @@ namespace TAGEditor {
 		private SinglePrecisionControl spc00;
 		private SinglePrecisionControl spc01;
 		private SinglePrecisionControl spc02;
-		private Button button1;
+		private Button okButton;
 
 		/// <summary>
 		/// The three controls map X, Y, Z top to bottom.
@@ -45,8 +45,7 @@ namespace TAGEditor {
 			SetVector(_vector);
 		}
 
-		// OK button
-		private void button1_Click(object sender, EventArgs e) {
+		private void okButton_Click(object sender, EventArgs e) {
 			confirmed = true;
 			Close();
 		}
@@ -65,7 +64,7 @@ namespace TAGEditor {
 			spc00 = new SinglePrecisionControl();
 			spc01 = new SinglePrecisionControl();
 			spc02 = new SinglePrecisionControl();
-			button1 = new Button();
+			okButton = new Button();
 			tableLayoutPanel1.SuspendLayout();
 			SuspendLayout();
 
@@ -126,20 +125,20 @@ namespace TAGEditor {
 			spc02.Size = new Size(65, 47);
 			spc02.TabIndex = 2;
 
-			// button1
-			button1.Location = new Point(294, 240);
-			button1.Name = "button1";
-			button1.Size = new Size(75, 23);
-			button1.TabIndex = 3;
-			button1.Text = "OK";
-			button1.UseVisualStyleBackColor = true;
-			button1.Click += new EventHandler(button1_Click);
+			// okButton
+			okButton.Location = new Point(294, 240);
+			okButton.Name = "okButton";
+			okButton.Size = new Size(75, 23);
+			okButton.TabIndex = 3;
+			okButton.Text = "OK";
+			okButton.UseVisualStyleBackColor = true;
+			okButton.Click += new EventHandler(okButton_Click);
 
 			// VectorEditorForm
 			AutoScaleDimensions = new SizeF(6F, 13F);
 			AutoScaleMode = AutoScaleMode.Font;
 			ClientSize = new Size(381, 275);
-			Controls.Add(button1);
+			Controls.Add(okButton);
 			Controls.Add(tableLayoutPanel1);
 			Controls.Add(closeBrk);
 			Controls.Add(openBrk);
