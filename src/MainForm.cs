@@ -37,7 +37,6 @@ namespace TAGEditor {
 			propertyGrid.SelectedObject = objectList.SelectedItem;
 		}
 
-		// Add button
 		private void addButton_Click(object sender, EventArgs e) {
 			try {
 				AddObject(new TAGObject(typeBox.Text));
@@ -46,7 +45,6 @@ namespace TAGEditor {
 			}
 		}
 
-		// Duplicate button
 		private void duplicateButton_Click(object sender, EventArgs e) {
 			try {
 				if (objectList.SelectedItem != null) {
@@ -57,7 +55,6 @@ namespace TAGEditor {
 			}
 		}
 
-		// Save button
 		private void saveButton_Click(object sender, EventArgs e) {
 			try {
 				if (saveFileDialog.ShowDialog() == DialogResult.OK) {
