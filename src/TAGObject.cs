@@ -135,13 +135,10 @@ namespace TAGEditor {
 		/// </summary>
 		/// <returns>A copy of the object.</returns>
 		public object Clone() {
-			// MemberwiseClone shares the Vector3D references, so the copy shares position,
-			// rotation and scale with the original; only the type and extra bytes get their own
-			// copies.
+			// MemberwiseClone copies the type field as it is, so a type read from a file that fills
+			// all 8 bytes is kept, and the Vector3D values, which are structs; only the extra bytes
+			// need their own copy.
 			TAGObject other = (TAGObject) MemberwiseClone();
-			// Assigned to the field directly, like the stream constructor, so a type read from a
-			// file that fills all 8 bytes with characters is copied too.
-			other.type = (String) type.Clone();
 			other.ExtraParam = (byte[]) ExtraParam.Clone();
 			return other;
 		}
